@@ -115,12 +115,12 @@ namespace EditableGridSettings.Configurations
                 {
                     throw new InvalidOperationException("Property \"Xrm.Page.context\" is null");
                 }
-                ScriptObject entity = (ScriptObject)page.GetProperty("entity");
+                ScriptObject entity = (ScriptObject)context.GetProperty("entity");
                 if (null == entity)
                 {
                     throw new InvalidOperationException("Property \"Xrm.Page.context\" is null");
                 }
-                string entityId = (string)entity.Invoke("getid", new object[0]);
+                string entityId = (string)entity.Invoke("getId", new object[0]);
                 if (!string.IsNullOrEmpty(entityId))
                     return new Guid(entityId);
                 return Guid.Empty;
@@ -134,7 +134,7 @@ namespace EditableGridSettings.Configurations
 
             if (DVUrl.Host.IndexOf(strOrgname) >= 0)
             {
-                int iOrgCnt = (DVUrl.AbsoluteUri.Substring(DVUrl.Port, DVUrl.AbsoluteUri.Length)).IndexOf(strOrgname);
+                int iOrgCnt = (DVUrl.AbsoluteUri.Substring(0, DVUrl.AbsoluteUri.Length)).IndexOf(strOrgname);
                 if (iOrgCnt == -1)
                     return false;
                 int iTemp = DVUrl.Host.IndexOf('.');
