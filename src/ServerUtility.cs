@@ -48,8 +48,8 @@ namespace EditableGridSettings.Configurations
         {
             try
             {
-                var data = (ScriptObject)HtmlPage.Window.GetProperty("Xrm");
-                var page = (ScriptObject)data.GetProperty("Page");
+                var xrm = (ScriptObject)HtmlPage.Window.GetProperty("Xrm");
+                var page = (ScriptObject)xrm.GetProperty("Page");
                 var context = (ScriptObject)page.GetProperty("context");
                 return context;
             }
@@ -104,18 +104,18 @@ namespace EditableGridSettings.Configurations
         {
             try
             {
-                ScriptObject data = (ScriptObject)HtmlPage.Window.GetProperty("Xrm");
-                ScriptObject page = (ScriptObject)data.GetProperty("Page");
+                ScriptObject xrm = (ScriptObject)HtmlPage.Window.GetProperty("Xrm");
+                ScriptObject page = (ScriptObject)xrm.GetProperty("Page");
                 if (null == page)
                 {
                     throw new InvalidOperationException("Property \"Xrm.Page\" is null");
                 }
-                ScriptObject context = (ScriptObject)page.GetProperty("data");
-                if (null == context)
+                ScriptObject data = (ScriptObject)page.GetProperty("data");
+                if (null == data)
                 {
                     throw new InvalidOperationException("Property \"Xrm.Page.context\" is null");
                 }
-                ScriptObject entity = (ScriptObject)context.GetProperty("entity");
+                ScriptObject entity = (ScriptObject)data.GetProperty("entity");
                 if (null == entity)
                 {
                     throw new InvalidOperationException("Property \"Xrm.Page.context\" is null");
