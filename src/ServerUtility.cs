@@ -113,12 +113,12 @@ namespace EditableGridSettings.Configurations
                 ScriptObject data = (ScriptObject)page.GetProperty("data");
                 if (null == data)
                 {
-                    throw new InvalidOperationException("Property \"Xrm.Page.context\" is null");
+                    throw new InvalidOperationException("Property \"Xrm.Page.data\" is null");
                 }
                 ScriptObject entity = (ScriptObject)data.GetProperty("entity");
                 if (null == entity)
                 {
-                    throw new InvalidOperationException("Property \"Xrm.Page.context\" is null");
+                    throw new InvalidOperationException("Property \"Xrm.Page.data.entity\" is null");
                 }
                 string entityId = (string)entity.Invoke("getId", new object[0]);
                 if (!string.IsNullOrEmpty(entityId))
