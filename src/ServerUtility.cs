@@ -66,9 +66,7 @@ namespace EditableGridSettings.Configurations
         /// <returns>String OrganizationServiceUrl</returns>
         static string GetServerUrl(ScriptObject pageContext)
         {
-            string url = string.Empty;
-            url = GetServerUrlFromContext(pageContext);
-            return url;
+            return GetServerUrlFromContext(pageContext);
         }
 
         /// <summary>
@@ -134,7 +132,7 @@ namespace EditableGridSettings.Configurations
 
             if (DVUrl.Host.IndexOf(strOrgname) >= 0)
             {
-                int iOrgCnt = (DVUrl.AbsoluteUri.Substring(0, DVUrl.AbsoluteUri.Length)).IndexOf(strOrgname);
+                int iOrgCnt = DVUrl.AbsoluteUri.IndexOf(strOrgname);
                 if (iOrgCnt == -1)
                     return false;
                 int iTemp = DVUrl.Host.IndexOf('.');
