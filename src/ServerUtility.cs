@@ -132,11 +132,11 @@ namespace EditableGridSettings.Configurations
 
             if (DVUrl.Host.IndexOf(strOrgname) >= 0)
             {
-                int iOrgCnt = DVUrl.AbsoluteUri.IndexOf(strOrgname);
-                if (iOrgCnt == -1)
+                int iOrgIndex = DVUrl.AbsoluteUri.IndexOf(strOrgname);
+                if (iOrgIndex == -1)
                     return false;
-                int iTemp = DVUrl.Host.IndexOf('.');
-                if (iTemp > 0 && DVUrl.Host.Substring(0, iTemp).ToLower() == strOrgname.ToLower()) // incase if case mismatches
+                int iFirstDot = DVUrl.Host.IndexOf('.');
+                if (iFirstDot > 0 && DVUrl.Host.Substring(0, iFirstDot).ToLower() == strOrgname.ToLower()) // incase if case mismatches
                     return true;
 
             }
